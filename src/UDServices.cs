@@ -40,7 +40,7 @@ public class UDServices : MonoBehaviour
 			DontDestroyOnLoad(gameObject);
 			GoogleAnalyticsV4.instance.StartSession();
 			request = new AdRequest.Builder().Build();
-			string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
+			string adUnitId = BannerID;
 			Banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 			Banner.LoadAd(request);
 			// Banners load at start but stay hidden until a screen calls ShowBanner or
@@ -51,7 +51,7 @@ public class UDServices : MonoBehaviour
 			BannerRect.LoadAd(request);
 			BannerRect.Hide();
 			
-			interstitial = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
+			interstitial = new InterstitialAd(InterstitialID);
 			interstitial.LoadAd(request);
 			
 			UnityEngine.Advertisements.Advertisement.Initialize(UnityVideoAdsID);
