@@ -136,12 +136,12 @@ public class WinScreen : MonoBehaviour
 			float percentComplete = elapsed / 0.5f;         
 			var damper = 1f-Mathf.Clamp(2f * percentComplete - 1.5f, 0f, 0.5f);
 			
-			float x = Random.value * 1f - 1f;
-			float y = Random.value * 1f - 1f;
+			float x = Random.value * 2f - 1f;
+			float y = Random.value * 2f - 1f;
 			x *= 0.1f * damper;
 			y *= 0.1f * damper;
 			
-			Camera.main.transform.position = new Vector3(x, y, orignalCamPos.z);
+			Camera.main.transform.position = new Vector3(orignalCamPos.x + x, orignalCamPos.y + y, orignalCamPos.z);
 			
 			yield return null;
 		}
