@@ -40,14 +40,13 @@ public class UDServices : MonoBehaviour
 			DontDestroyOnLoad(gameObject);
 			GoogleAnalyticsV4.instance.StartSession();
 			request = new AdRequest.Builder().Build();
-			string adUnitId = BannerID;
-			Banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+			Banner = new BannerView(BannerID, AdSize.Banner, AdPosition.Top);
 			Banner.LoadAd(request);
 			// Banners load at start but stay hidden until a screen calls ShowBanner or
 			// ShowBannerRect.
 			Banner.Hide();
 			
-			BannerRect = new BannerView(adUnitId, AdSize.MediumRectangle, AdPosition.Center);
+			BannerRect = new BannerView(BannerID, AdSize.MediumRectangle, AdPosition.Center);
 			BannerRect.LoadAd(request);
 			BannerRect.Hide();
 			
@@ -75,7 +74,7 @@ public class UDServices : MonoBehaviour
 		
 		public static void TrackGAEvent(string category, string action, string label)
 		{
-			GoogleAnalyticsV4.instance.LogEvent(category, action, label, (long)0);
+			GoogleAnalyticsV4.instance.LogEvent(category, action, label, 0);
 		}
 		
 		public static void ShowVideoAd()
