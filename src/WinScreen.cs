@@ -58,10 +58,7 @@ public class WinScreen : MonoBehaviour
 			
 			// A negative difference means the player beat the stored time; only a slower or equal
 			// run turns the stamp red.
-			if(Level.timeTaken - Game.GetLevelTime(Level.Number) < 0)
-			{
-			}
-			else
+			if(Level.timeTaken - Game.GetLevelTime(Level.Number) >= 0)
 			{
 				Stamp.color = Color.red;
 			}
@@ -171,10 +168,9 @@ public class WinScreen : MonoBehaviour
 		
 		// Counts down on each Next press; at zero it resets to 2 and plays a rewarded video,
 		// otherwise an interstitial.
-		int i = Game.VideoAdCounter - 1;
-		Game.VideoAdCounter = i;
+		Game.VideoAdCounter--;
 		
-		if(i <= 0)
+		if(Game.VideoAdCounter <= 0)
 		{
 			Game.VideoAdCounter = 2;
 			UDServices.ShowVideoAd();
